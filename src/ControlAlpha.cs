@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Fades a black overlay's alpha toward opaque or clear, depending on opaco.
+/// </summary>
+public class ControlAlpha : MonoBehaviour {
+
+	public Image Black;
+	public bool opaco;
+	public float opacity;
+
+	// Use this for initialization
+	void Start () {
+		// Starting at 1 means the scene opens fully black and fades in unless opaco is set.
+		opacity = 1;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if(opaco == false && opacity > 0)
+		{
+			// The step is per frame, so a full fade takes about 50 frames.
+			opacity -= 0.02f;
+			Color opacity2 = new Color(0f, 0f, 0f, opacity);
+			this.Black.color = opacity2;
+		}
+
+		if(opaco == true && opacity < 1)
+		{
+			opacity += 0.02f;
+			Color opacity2 = new Color(0f, 0f, 0f, opacity);
+			this.Black.color = opacity2;
+		}
+
+	}
+}
