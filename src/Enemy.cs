@@ -76,6 +76,12 @@ public class Enemy : MonoBehaviour {
             // Each new attack begins with a wind-up of tiempoantelacion ticks before it hits.
             antelacion = true;
 
+            if (sonar == true)
+            {
+                // Clearing sonar as the state is picked lets the next attack play its sound once.
+                sonar = false;
+            }
+
             if (AtaqueGiro == false)
             {
                
@@ -117,12 +123,6 @@ public class Enemy : MonoBehaviour {
         {
             timeduration = Random.Range(140, 160);
             timer = 0;
-
-            if (sonar == true)
-            {
-                // Clearing sonar here lets the next attack play its sound once.
-                sonar = false;
-            }
         }
 
         // While spinning or summoning, distance must not switch the boss back to idle or chase.
