@@ -80,8 +80,8 @@ public static class Game {
 		foreach (var clip in clips) animation[clip.name].length = clip.length;
 	}
 
-	static GameObject Ui(string name, bool active = true) {
-		var go = Make(name, active: active);
+	static GameObject Ui(string name) {
+		var go = Make(name);
 		go.AddComponent<RectTransform>();
 		return go;
 	}
@@ -99,8 +99,9 @@ public static class Game {
 	/// <summary>The black overlay, fading in as the scene opens.</summary>
 	static GameObject Fade() {
 		var black = Ui("Black");
-		black.AddComponent<ControlAlpha>().Black = black.AddComponent<Image>();
-		black.GetComponent<Image>().color = new Color(0, 0, 0, 1);
+		var image = black.AddComponent<Image>();
+		image.color = new Color(0, 0, 0, 1);
+		black.AddComponent<ControlAlpha>().Black = image;
 		return black;
 	}
 

@@ -35,8 +35,8 @@ public abstract class GameTest {
 	}
 
 	/// <summary>Plays frame by frame until the condition holds.</summary>
-	protected static void Until(Func<bool> condition, string words = "Hero>Terrain") {
-		for (int i = 0; i < 3000 && !condition(); i++) Play("1 " + words);
+	protected static void Until(Func<bool> condition) {
+		for (int i = 0; i < 3000 && !condition(); i++) Play("1 Hero>Terrain");
 		Assert.True(condition());
 	}
 
