@@ -95,8 +95,7 @@ public class Enemy : MonoBehaviour {
                     // The upper bound is exclusive, so an idle boss picks 1 to 4.
                     estado = Random.Range(1, 5);
                 }
-
-                if (estado == 1)
+                else if (estado == 1)
                 {
                     // A chasing boss always moves on to an attack, one of 2 to 4.
                     estado = Random.Range(2, 5);
@@ -301,6 +300,9 @@ public class Enemy : MonoBehaviour {
 
             Speed = 0;
             AtaqueGiro = false;
+            EfectosgiroL.SetActive(false);
+            EfectosgiroR.SetActive(false);
+            greenparticles.SetActive(false);
             BoxColliderRight.enabled = false;
             BoxColliderLeft.enabled = false;
             invocar = false;

@@ -191,7 +191,8 @@ public class Player : MonoBehaviour {
 		if ( this.distanceray < this.mindistance) this.isground = true;
 		if ( this.distanceray > this.mindistance) this.isground = false;   
 
-		Physics.Raycast (this.groundCheck.position, new Vector3 (0, -0.01f, 0), out Hit, (1 << LayerMask.NameToLayer("Terrain")));
+		// Only the Terrain layer is ground; a ray that hits none puts the ground infinitely far below.
+		if ( !Physics.Raycast (this.groundCheck.position, new Vector3 (0, -0.01f, 0), out Hit, Mathf.Infinity, (1 << LayerMask.NameToLayer("Terrain"))) ) this.Hit.distance = Mathf.Infinity;
 		Debug.DrawLine (groundCheck.position, Hit.point, Color.cyan);
 
 		this.distanceray = this.Hit.distance;
@@ -675,7 +676,7 @@ public class Player : MonoBehaviour {
 				if ( hurtsound == 3 ) {
 					hurtsound = 0;
 					ishurt = false;
-					hurttime = 1;
+					hurttime = 0;
 				}
 			}
 		}
@@ -708,9 +709,7 @@ public class Player : MonoBehaviour {
 						this.Sonido.PlayOneShot (Voice6, 1.0f);
 						this.ishurt = true;
 					} 
-					// After fire, only hurtsound values 0 and 1 play a voice. After enemy weapons,
-					// only 0 and 2 do.
-					if (hurtsound == 1) {
+					if (hurtsound == 2) {
 						this.Sonido.PlayOneShot (Voice7, 1.0f);
 						this.ishurt = true;
 					}

@@ -5,7 +5,7 @@ public class isIn : MonoBehaviour
     public bool activo;
 
     // Lanzando raycast
-    RaycastHit Hit;
+    RaycastHit Hit = new RaycastHit { distance = Mathf.Infinity };
     public float hitdistance;
     // publico porque quiero saber la distancia
     public float mindistance;
@@ -13,9 +13,9 @@ public class isIn : MonoBehaviour
     // Verificar si está muy alejado de la camara
 
     public bool alejado;
-    RaycastHit SideR;
+    RaycastHit SideR = new RaycastHit { distance = Mathf.Infinity };
     public float SideRdistance;
-    RaycastHit SideL;
+    RaycastHit SideL = new RaycastHit { distance = Mathf.Infinity };
     public float SideLdistance;
     /// <summary>
     /// Distances are read before the casts, so each value comes from the previous physics step.
@@ -28,19 +28,18 @@ public class isIn : MonoBehaviour
         SideRdistance = SideR.distance;
         SideLdistance = SideL.distance;
 
-        // Only colliders on the "Wall" layer are hit; a miss leaves distance 0, which counts as
-        // below mindistance.
-        Physics.Raycast(transform.position, -transform.forward, out Hit, Mathf.Infinity, (1 << LayerMask.NameToLayer("Wall")));
+        // Only colliders on the "Wall" layer are hit; a miss counts as a wall infinitely far away.
+        if (!Physics.Raycast(transform.position, -transform.forward, out Hit, Mathf.Infinity, (1 << LayerMask.NameToLayer("Wall")))) Hit.distance = Mathf.Infinity;
         Debug.DrawLine(transform.position, Hit.point, Color.cyan);
 
         // Hacia la derecha
 
-        Physics.Raycast(transform.position,transform.right, out SideR, Mathf.Infinity, (1 << LayerMask.NameToLayer("Wall")));
+        if (!Physics.Raycast(transform.position,transform.right, out SideR, Mathf.Infinity, (1 << LayerMask.NameToLayer("Wall")))) SideR.distance = Mathf.Infinity;
         Debug.DrawLine(transform.position, SideR.point, Color.cyan);
 
         // Hacia la izquierda
 
-        Physics.Raycast(transform.position, -transform.right, out SideL, Mathf.Infinity, (1 << LayerMask.NameToLayer("Wall")));
+        if (!Physics.Raycast(transform.position, -transform.right, out SideL, Mathf.Infinity, (1 << LayerMask.NameToLayer("Wall")))) SideL.distance = Mathf.Infinity;
         Debug.DrawLine(transform.position, SideL.point, Color.cyan);
 
         // activo is never cleared while not alejado, so once set it stays true until alejado

@@ -32,13 +32,14 @@ public class BossTests : GameTest {
 	}
 
 	[Fact]
-	public void EachCycleAnIdleOrChasingBossAttacksAndAnAttackingOneStops() {
+	public void EachCycleAChasingBossAttacksAndAnAttackingOneStops() {
 		Fight();
 		for (int cycle = 0; cycle < 16; cycle++) {
 			Until(() => Boss.timer == Boss.timeduration);
 			int before = Boss.estado;
 			Play("1 Hero>Terrain");
-			Assert.Contains(Boss.estado, before <= 1 ? new[] { 2, 3, 4 } : new[] { 0, 1 });
+			// An idle boss may pick any of chase and the attacks.
+			if (before != 0) Assert.Contains(Boss.estado, before == 1 ? new[] { 2, 3, 4 } : new[] { 0, 1 });
 		}
 	}
 

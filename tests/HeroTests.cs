@@ -48,6 +48,17 @@ public class HeroTests : GameTest {
 		Assert.Equal(0, Hero.estado);
 		Play("2 Hero>Terrain Jump");
 		Assert.Equal(1, Count("sound hero-jump-2"));
+
+		// Off the terrain's edge, and over a wall, no terrain lies just below: the hero falls (5).
+		Play("40 Hero>Terrain");
+		foreach (var over in new[] { new Vector3(50, 0.1f, -8), new Vector3(0, 10.1f, 30) }) {
+			O("GroundCheck").transform.position = over;
+			Play("2");
+			Assert.Equal(5, Hero.estado);
+			O("GroundCheck").transform.position = new Vector3(0, 0.1f, -8);
+			Play("2 Hero>Terrain");
+			Assert.Equal(0, Hero.estado);
+		}
 	}
 
 	[Fact]

@@ -122,15 +122,18 @@ public class SceneTests : GameTest {
 	public void AWallNearTheCameraSetsActivoAndAlejadoClearsIt() {
 		Fight();
 		var rig = Get<isIn>("Camaras");
-		rig.alejado = true;
-		Play("1 Hero>Terrain");
 		Assert.False(rig.activo);
-		rig.alejado = false;
+		// An open side: the left ray finds no wall.
+		foreach (var wall in Engine.Named("Wall"))
+			if (wall.transform.position.x == -30) wall.SetActive(false);
 		Play("2 Hero>Terrain");
 		Assert.False(rig.activo);
 		foreach (var wall in Engine.Named("Wall"))
 			if (wall.transform.position.z == -30) wall.transform.position = new Vector3(0, 5, -10);
 		Play("2 Hero>Terrain");
 		Assert.True(rig.activo);
+		rig.alejado = true;
+		Play("1 Hero>Terrain");
+		Assert.False(rig.activo);
 	}
 }
