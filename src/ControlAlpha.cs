@@ -23,15 +23,13 @@ public class ControlAlpha : MonoBehaviour {
 		{
 			// The step is per frame, so a full fade takes about 50 frames.
 			opacity -= 0.02f;
-			Color opacity2 = new Color(0f, 0f, 0f, opacity);
-			this.Black.color = opacity2;
+			this.Black.color = new Color(0f, 0f, 0f, opacity);
 		}
 
 		if(opaco == true && opacity < 1)
 		{
 			opacity += 0.02f;
-			Color opacity2 = new Color(0f, 0f, 0f, opacity);
-			this.Black.color = opacity2;
+			this.Black.color = new Color(0f, 0f, 0f, opacity);
 		}
 
 	}
