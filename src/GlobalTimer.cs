@@ -29,11 +29,11 @@ public class GlobalTimer : MonoBehaviour {
             if (tiempo > 0)
             {
                 // Inside FixedUpdate, deltaTime gives the fixed step.
-                tiempo -= 1 * Time.deltaTime;
+                tiempo -= Time.deltaTime;
             }
             if (tiempo2 < initialTime)
             {
-                tiempo2 += 1 * Time.deltaTime;
+                tiempo2 += Time.deltaTime;
             }
 
         }
