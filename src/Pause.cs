@@ -5,14 +5,14 @@ public class Pause : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        StartCoroutine(PauseQua());
+        StartCoroutine(TogglePauseOnButton());
 
     }
 	
     /// <summary>
     /// Uses a per-frame coroutine so the toggle is still read while paused.
     /// </summary>
-    IEnumerator PauseQua()
+    IEnumerator TogglePauseOnButton()
     {
         while (true) { 
             if(Input.GetButtonDown("Pause"))
