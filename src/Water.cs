@@ -7,7 +7,7 @@ using UnityEngine;
 public class Water : MonoBehaviour {
 
 	public MeshRenderer WaterMesh;
-	float VelocityX, VelocityY;
+	float OffsetX, OffsetY;
 	public float Velocidad;
 	public Vector2 frecuencia;
 	public float cutoffMin;
@@ -22,15 +22,15 @@ public class Water : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		VelocityX = 0.0f;
-		VelocityY = 0.0f;
+		OffsetX = 0.0f;
+		OffsetY = 0.0f;
 		cutstate = 0;
 		cutoffwidth = cutoffMin;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		frecuencia = new Vector2(VelocityX,VelocityY);
+		frecuencia = new Vector2(OffsetX,OffsetY);
 		WaterMesh.material.mainTextureOffset = frecuencia;
 		if (WaterMesh.material.GetTexture ("_BumpMap") != null) {
 			WaterMesh.material.SetTextureOffset("_BumpMap", frecuencia);
@@ -44,14 +44,14 @@ public class Water : MonoBehaviour {
 		// Each frame adds Velocidad/1000. Once the offset passes 1.0 it wraps to 0, which looks
 		// seamless on a repeating texture.
 		if(moveX == true)
-			if (VelocityX < 1.2f ) VelocityX += Velocidad/1000;
+			if (OffsetX < 1.2f ) OffsetX += Velocidad/1000;
 
 
 		if(moveY == true)
-			if (VelocityY < 1.2f ) VelocityY += Velocidad/1000;
+			if (OffsetY < 1.2f ) OffsetY += Velocidad/1000;
 
-		if (VelocityX > 1.0f) VelocityX = 0;
-		if (VelocityY > 1.0f) VelocityY = 0;
+		if (OffsetX > 1.0f) OffsetX = 0;
+		if (OffsetY > 1.0f) OffsetY = 0;
 
 		// cutstate 0 raises the cutoff and 1 lowers it. The value may overshoot a limit by one
 		// step before reversing.
