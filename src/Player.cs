@@ -159,7 +159,7 @@ public class Player : MonoBehaviour {
 		}
 		if (CameraAim == true) {
 			_directionCamera = new Vector3 (CameraTarget.transform.position.x, MainCamera.transform.position.y, CameraTarget.transform.position.z);
-			_lookRotationCamera = Quaternion.LookRotation (_directionCamera - MainCamera.transform.position, new Vector3 (0.0f, 1.0f, 0.0f));
+			_lookRotationCamera = Quaternion.LookRotation (_directionCamera - MainCamera.transform.position, Vector3.up);
 			MainCamera.transform.rotation = Quaternion.Slerp (MainCamera.transform.rotation, _lookRotationCamera, 2.5f * Time.deltaTime * RotationSpeed);
 		}
 	
