@@ -9,9 +9,9 @@ public class BossTests : GameTest {
 	public void TheBossChasesSpinsAndSummonsEachAttackWithItsSoundOnce() {
 		Fight();
 		Assert.Equal(1, Boss.estado);
-		float z = O("Boss").transform.position.z;
+		float z = One("Boss").transform.position.z;
 		Play("10 Hero>Terrain");
-		Assert.Equal(z - 0.8f, O("Boss").transform.position.z, 3);
+		Assert.Equal(z - 0.8f, One("Boss").transform.position.z, 3);
 		int spins = 0, summons = 0, before = Boss.estado;
 		while (summons == 0 || Boss.estado == 4) {
 			Play("1 Hero>Terrain");
@@ -20,14 +20,14 @@ public class BossTests : GameTest {
 			if (now != before && now == 4) summons++;
 			bool spinning = (now == 2 || now == 3) && !Boss.antelacion;
 			Assert.Equal(spinning, Boss.BoxColliderRight.enabled && Boss.BoxColliderLeft.enabled);
-			Assert.Equal((now == 2 || now == 3) && Boss.antelacion, O("GreenParticles").activeSelf);
+			Assert.Equal((now == 2 || now == 3) && Boss.antelacion, One("GreenParticles").activeSelf);
 			before = now;
 		}
 		Assert.True(spins > 0);
 		Assert.Equal((spins, spins), (Count("sound spin-whoosh"), Count("sound boss-spin-roar")));
 		Assert.Equal(1, Count("sound boss-summon"));
 
-		O("Hero").transform.position = O("Boss").transform.position + new Vector3(0, 0, -2);
+		One("Hero").transform.position = One("Boss").transform.position + new Vector3(0, 0, -2);
 		Until(() => Boss.estado == 0);
 	}
 
@@ -52,13 +52,13 @@ public class BossTests : GameTest {
 		Play("30 Hero>Terrain");
 		for (int i = 0; i < 3; i++) Hit();
 		Assert.Equal((5, 0), (Boss.estado, Boss.vida));
-		Assert.True(O("Congratulations").activeSelf && O("Explosion").activeSelf);
+		Assert.True(One("Congratulations").activeSelf && One("Explosion").activeSelf);
 		Assert.True(Count("sound boss-death") >= 1);
 		string clock = Get<Text>("Clock").text;
-		float lava = O("Lava").transform.position.y;
+		float lava = One("Lava").transform.position.y;
 		Play("350 Hero>Terrain");
 		Assert.Equal(clock, Get<Text>("Clock").text);
-		Assert.Equal(lava, O("Lava").transform.position.y);
+		Assert.Equal(lava, One("Lava").transform.position.y);
 		Assert.False(Get<ControlAlpha>("Black").opaco);
 		Play("70 Hero>Terrain");
 		Assert.True(Get<ControlAlpha>("Black").opaco);

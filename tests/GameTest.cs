@@ -17,8 +17,8 @@ public abstract class GameTest {
 
 	protected static void Open(string scene) { Game.Start(scene); }
 	protected static void Play(string line) { Game.Play(line); }
-	protected static GameObject O(string name) { return Engine.Named(name).First(); }
-	protected static T Get<T>(string name) { return O(name).GetComponent<T>(); }
+	protected static GameObject One(string name) { return Engine.Named(name).First(); }
+	protected static T Get<T>(string name) { return One(name).GetComponent<T>(); }
 	protected static Player Hero { get { return Get<Player>("Hero"); } }
 	protected static Enemy Boss { get { return Get<Enemy>("Boss"); } }
 

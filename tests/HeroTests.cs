@@ -10,7 +10,7 @@ public class HeroTests : GameTest {
 		Fight();
 		Play("30 Hero>Terrain Vertical=1");
 		Assert.Equal((1, 1), (Hero.estado, Hero.direction));
-		Assert.Equal(1f, O("Hero").transform.forward.z, 2);
+		Assert.Equal(1f, One("Hero").transform.forward.z, 2);
 		Assert.Equal(10f, Velocity.z, 2);
 		Play("1 Hero>Terrain Vertical=0");
 		Play("40 Hero>Terrain Horizontal=1 Vertical=-1");
@@ -18,11 +18,11 @@ public class HeroTests : GameTest {
 		Assert.Equal(7.07f, Velocity.x, 1);
 		Assert.Equal(-7.07f, Velocity.z, 1);
 
-		O("Hero").transform.position = new Vector3(3, 1, -8);
+		One("Hero").transform.position = new Vector3(3, 1, -8);
 		Play("40 Hero>Terrain HorizontalJoystickCamera=1");
-		Assert.Equal(3f, O("Centro").transform.position.x, 3);
-		Assert.Equal(3f, O("Camaras").transform.position.x, 1);
-		Assert.Equal(196f, O("Camaras").transform.eulerAngles.y, 1);
+		Assert.Equal(3f, One("Centro").transform.position.x, 3);
+		Assert.Equal(3f, One("Camaras").transform.position.x, 1);
+		Assert.Equal(196f, One("Camaras").transform.eulerAngles.y, 1);
 	}
 
 	[Fact]
@@ -52,10 +52,10 @@ public class HeroTests : GameTest {
 		// Off the terrain's edge, and over a wall, no terrain lies just below: the hero falls (5).
 		Play("40 Hero>Terrain");
 		foreach (var over in new[] { new Vector3(50, 0.1f, -8), new Vector3(0, 10.1f, 30) }) {
-			O("GroundCheck").transform.position = over;
+			One("GroundCheck").transform.position = over;
 			Play("2");
 			Assert.Equal(5, Hero.estado);
-			O("GroundCheck").transform.position = new Vector3(0, 0.1f, -8);
+			One("GroundCheck").transform.position = new Vector3(0, 0.1f, -8);
 			Play("2 Hero>Terrain");
 			Assert.Equal(0, Hero.estado);
 		}
@@ -66,7 +66,7 @@ public class HeroTests : GameTest {
 		Fight();
 		Play("2 Hero>Terrain Sword");
 		Assert.Equal(3, Hero.estado);
-		Assert.True(O("Sword").activeSelf);
+		Assert.True(One("Sword").activeSelf);
 		Assert.Equal((1, 1), (Count("sound hero-attack"), Count("sound sword-swing")));
 		Play("1 Hero>Terrain");
 		Play("1 Hero>Terrain Sword");
@@ -76,7 +76,7 @@ public class HeroTests : GameTest {
 		Assert.Equal(3, Hero.estado);
 		Play("30 Hero>Terrain");
 		Assert.Equal(0, Hero.estado);
-		Assert.False(O("Sword").activeSelf);
+		Assert.False(One("Sword").activeSelf);
 	}
 
 	[Fact]
@@ -93,7 +93,7 @@ public class HeroTests : GameTest {
 	[Fact]
 	public void FireArmsAndLavaHurtTheHeroUntilItDies() {
 		Fight();
-		Until(() => O("FireLeft").activeSelf && Boss.BoxColliderRight.enabled);
+		Until(() => One("FireLeft").activeSelf && Boss.BoxColliderRight.enabled);
 		Play("1 Hero>Terrain Hero>FireLeft");
 		Assert.Equal(800, Hero.vida);
 		Play("3 Hero>Terrain Hero>FireLeft");
@@ -110,7 +110,7 @@ public class HeroTests : GameTest {
 		Play("1 Hero>Terrain Hero>Lava");
 		Assert.Equal(0, Hero.vida);
 		Assert.Equal(1, Count("sound lava-burn"));
-		Assert.True(O("Burned").activeSelf);
+		Assert.True(One("Burned").activeSelf);
 		Play("90 Hero>Terrain");
 		Assert.Equal(4, Hero.estado);
 		Assert.Equal(1, Count("sound hero-death"));

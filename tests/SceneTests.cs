@@ -9,7 +9,7 @@ public class SceneTests : GameTest {
 		Open("Title");
 		Play("1 Jump");
 		Assert.Equal("Loading", Engine.scene);
-		var indicator = O("Indicator").transform;
+		var indicator = One("Indicator").transform;
 		Play("1");
 		Assert.Equal("Level", Engine.scene);
 		Assert.Equal(2f, indicator.eulerAngles.y, 3);
@@ -45,16 +45,16 @@ public class SceneTests : GameTest {
 		string[] cameras = { "Camera1", "Camera2", "Camera3", "MainCamera" };
 		foreach (var (frames, active) in new[] { (50, 0), (1, 1), (50, 2), (50, 3) }) {
 			Play(frames + "");
-			for (int i = 0; i < 4; i++) Assert.Equal(i == active, O(cameras[i]).activeSelf);
+			for (int i = 0; i < 4; i++) Assert.Equal(i == active, One(cameras[i]).activeSelf);
 		}
 		Play("29");
 		Assert.False(Hero.enabled);
 		Play("1");
-		Assert.True(Hero.enabled && Boss.enabled && Get<AudioSource>("Music").enabled && O("HUD").activeSelf);
+		Assert.True(Hero.enabled && Boss.enabled && Get<AudioSource>("Music").enabled && One("HUD").activeSelf);
 		Play("19");
-		Assert.True(O("Intro").activeSelf);
+		Assert.True(One("Intro").activeSelf);
 		Play("1");
-		Assert.False(O("Intro").activeSelf);
+		Assert.False(One("Intro").activeSelf);
 	}
 
 	[Fact]
@@ -62,10 +62,10 @@ public class SceneTests : GameTest {
 		Open("Level");
 		Play("1500");
 		Assert.Equal("30", Get<Text>("Clock").text);
-		Assert.Equal(1.715f, O("Lava").transform.position.y, 3);
+		Assert.Equal(1.715f, One("Lava").transform.position.y, 3);
 		Play("1600");
 		Assert.Equal("0", Get<Text>("Clock").text);
-		Assert.Equal(3.43f, O("Lava").transform.position.y, 2);
+		Assert.Equal(3.43f, One("Lava").transform.position.y, 2);
 	}
 
 	[Fact]
@@ -74,15 +74,15 @@ public class SceneTests : GameTest {
 		Play("1 Hero>Terrain Pause");
 		Assert.Equal(0, Time.timeScale);
 		var timer = Get<GlobalTimer>("Timer");
-		float clock = timer.tiempo, boss = O("Boss").transform.position.z, intro = Get<Animation>("BossModel")["walk"].time;
+		float clock = timer.tiempo, boss = One("Boss").transform.position.z, intro = Get<Animation>("BossModel")["walk"].time;
 		Play("50 Hero>Terrain");
 		Assert.Equal(clock, timer.tiempo);
-		Assert.Equal(boss, O("Boss").transform.position.z);
+		Assert.Equal(boss, One("Boss").transform.position.z);
 		Assert.Equal(intro, Get<Animation>("BossModel")["walk"].time);
 		Play("1 Hero>Terrain Pause");
 		Assert.Equal(1, Time.timeScale);
 		Play("10 Hero>Terrain");
-		Assert.True(timer.tiempo < clock && O("Boss").transform.position.z < boss);
+		Assert.True(timer.tiempo < clock && One("Boss").transform.position.z < boss);
 	}
 
 	[Fact]
